@@ -58,7 +58,7 @@ namespace XBuggy
                 Alfa = 255;
             }
             Dpunkt = new Vector2(3 * Figur.Width / 4, 3 * Figur.Height / 4);
-            spriteBatch.Draw(Textur, Figur, null, new Color(255, 255, 255, Alfa),
+            spriteBatch.Draw(Textur, Figur, null, new Color(255, 255, 255, (int)Alfa),
                 Winkel, Dpunkt, SpriteEffects.None, 0);
         }
 

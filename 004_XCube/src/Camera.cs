@@ -90,18 +90,15 @@ namespace XCube
         }
         public void Draw(QBox Quader)
         {
-            Quader.Effekt.Begin();
-            // The matrices are set before any pass begins, so every pass draws with them.
+            // The matrices are set before any pass is applied, so every pass draws with them.
             Quader.Effekt.View = ViewMatrix;
             Quader.Effekt.Projection = ShowMatrix;
             Quader.Effekt.World = WorldMatrix;
             foreach (EffectPass pass in Quader.Effekt.CurrentTechnique.Passes)
             {
-                pass.Begin();
+                pass.Apply();
                 Quader.Draw();
-                pass.End();
             }
-            Quader.Effekt.End();
         }
      }
 }

@@ -59,8 +59,6 @@ namespace XCube
             else
                 for (x = 0; x < 8; x++)
                     Vertex[x] = new VertexPositionColor(Eck[x],Farbe[x]);
-            Grafik.VertexDeclaration = new VertexDeclaration(Grafik,
-                VertexPositionColor.VertexElements);
         }
         public void SetIndices()
         {
@@ -70,7 +68,7 @@ namespace XCube
         }
         public void SetEffects()
         {
-            Effekt = new BasicEffect(Grafik, null);
+            Effekt = new BasicEffect(Grafik);
             // Corner colours blend across each face. No lighting is used.
             Effekt.VertexColorEnabled = true;
         }

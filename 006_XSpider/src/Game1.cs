@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -106,7 +105,7 @@ namespace XSpider                                   // Spider_04
                 // Alfa falls by one per drawn frame from 510 to 0, so the text alpha Alfa / 2
                 // fades from 255 to 0 and stays within a byte.
                 if (Alfa > 0) Alfa--;
-                spriteBatch.DrawString(Schrift, "GAME OVER", new Vector2(220f, 210f), new Color(0, 0, 0, (byte)(Alfa / 2)));
+                spriteBatch.DrawString(Schrift, "GAME OVER", new Vector2(220f, 210f), new Color(0, 0, 0, Alfa / 2));
                 // The restart hint appears only after the fade has reached zero, matching the
                 // A-button check in Update.
                 if (Alfa == 0) spriteBatch.DrawString(Schrift, "Taste A = Neu", new Vector2(210f, 210f), Color.LimeGreen);

@@ -25,7 +25,7 @@ namespace XWorld
         /// </summary>
         public new void Draw()
         {
-            Grafik.Vertices[0].SetSource(VBuffer, 0, VertexPositionColor.SizeInBytes);
+            Grafik.SetVertexBuffer(VBuffer);
             Grafik.Indices = IBuffer;
             Grafik.DrawPrimitives(PrimitiveType.TriangleList, 0, Index.Length / 3);
         }
@@ -37,8 +37,7 @@ namespace XWorld
         public new void SetVertices(Color Farbe, string RGB)
         {
             base.SetVertices(Farbe, RGB);
-            // The buffer size is in bytes: the size of one vertex times the vertex count.
-            VBuffer = new VertexBuffer(Grafik, VertexPositionColor.SizeInBytes*Vertex.Length, BufferUsage.WriteOnly);
+            VBuffer = new VertexBuffer(Grafik, typeof(VertexPositionColor), Vertex.Length, BufferUsage.WriteOnly);
             VBuffer.SetData<VertexPositionColor>(Vertex, 0, Vertex.Length);
         }
         public new void SetIndices()

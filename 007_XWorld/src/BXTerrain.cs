@@ -26,7 +26,7 @@ namespace XWorld
         /// </summary>
         public new void Draw()
         {
-            Grafik.Vertices[0].SetSource(VBuffer, 0, VertexPositionNormalTexture.SizeInBytes);
+            Grafik.SetVertexBuffer(VBuffer);
             Grafik.Indices = IBuffer;
             Grafik.DrawPrimitives(PrimitiveType.TriangleList, 0, Index.Length / 3);
         }
@@ -38,7 +38,7 @@ namespace XWorld
         public new void SetVertices()
         {
             base.SetVertices();
-            VBuffer = new VertexBuffer(Grafik, VertexPositionNormalTexture.SizeInBytes*XVertex.Length, BufferUsage.WriteOnly);
+            VBuffer = new VertexBuffer(Grafik, typeof(VertexPositionNormalTexture), XVertex.Length, BufferUsage.WriteOnly);
             VBuffer.SetData<VertexPositionNormalTexture>(XVertex, 0, XVertex.Length);
         }
         public new void SetIndices()

@@ -2,7 +2,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -120,43 +119,33 @@ namespace XWorld
 
         public void Draw(QBox Quader)
         {
-            // Begin must come before the passes and End after them; SetMatrices runs between Begin
-            // and the first pass.
-            Quader.Effekt.Begin();
+            // SetMatrices runs before the first pass is applied.
             SetMatrices(Quader.Effekt);
             foreach (EffectPass Pass in Quader.Effekt.CurrentTechnique.Passes)
             {
-                Pass.Begin();
+                Pass.Apply();
                 Quader.Draw();
-                Pass.End();
             }
-            Quader.Effekt.End();
         }
 
         public void Draw(Plain Flaeche)
         {
-            Flaeche.Effekt.Begin();
             SetMatrices(Flaeche.Effekt);
             foreach (EffectPass Pass in Flaeche.Effekt.CurrentTechnique.Passes)
             {
-                Pass.Begin();
+                Pass.Apply();
                 Flaeche.Draw();
-                Pass.End();
             }
-            Flaeche.Effekt.End();
         }
 
         public void Draw(Landscape Flaeche)
         {
-            Flaeche.XEffekt.Begin();
             SetMatrices(Flaeche.XEffekt);
             foreach (EffectPass Pass in Flaeche.XEffekt.CurrentTechnique.Passes)
             {
-                Pass.Begin();
+                Pass.Apply();
                 Flaeche.Draw();
-                Pass.End();
             }
-            Flaeche.XEffekt.End();
         }
 
         public void Draw(SkyBox Himmel)

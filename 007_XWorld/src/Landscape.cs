@@ -79,7 +79,6 @@ namespace XWorld
                     
                 }
             }
-            Grafik.VertexDeclaration = new VertexDeclaration(Grafik, VertexPositionNormalTexture.VertexElements);
         }
         public void AddTexture(Texture2D TT)
         {

@@ -61,7 +61,6 @@ namespace XWorld
                     Vertex[x + z * xDiff] = new VertexPositionColor(new Vector3(x, 0.00f, -z), Farbe);
                 }
             }
-            Grafik.VertexDeclaration = new VertexDeclaration(Grafik, VertexPositionColor.VertexElements);
         }
 
         public void SetIndices()
@@ -89,7 +88,7 @@ namespace XWorld
 
         public void SetEffects()
         {
-            effekt = new BasicEffect(Grafik, null);
+            effekt = new BasicEffect(Grafik);
             effekt.VertexColorEnabled = true;
         }
     }

@@ -3,7 +3,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -87,10 +86,6 @@ namespace XWorld
                     Vertex[i] = new VertexPositionColor(Eck[i], Farbe[i]);
                 }
             }
-            // This sets the device-wide declaration, so any later draw with another vertex format
-            // must set its own.
-            Grafik.VertexDeclaration = new VertexDeclaration(Grafik,
-                                                             VertexPositionColor.VertexElements);
         }
 
         public void SetIndices()
@@ -109,7 +104,7 @@ namespace XWorld
 
         public void SetEffects()
         {
-            effekt = new BasicEffect(Grafik, null);
+            effekt = new BasicEffect(Grafik);
             effekt.VertexColorEnabled = true;
         }
     }

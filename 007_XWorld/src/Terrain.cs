@@ -81,7 +81,6 @@ namespace XWorld
                     }
                 }
             }
-            Grafik.VertexDeclaration = new VertexDeclaration(Grafik, VertexPositionColor.VertexElements);
         }
     }
 }

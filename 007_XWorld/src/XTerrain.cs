@@ -57,7 +57,6 @@ namespace XWorld
 
                 }
             }
-            Grafik.VertexDeclaration = new VertexDeclaration(Grafik, VertexPositionNormalTexture.VertexElements);
         }
 
         /// <summary>
@@ -66,7 +65,7 @@ namespace XWorld
         /// </summary>
         public new void SetEffects()
         {
-            effekt = new BasicEffect(Grafik, null);
+            effekt = new BasicEffect(Grafik);
             effekt.Texture = Textur;
             effekt.TextureEnabled = true;
         }
