@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -185,7 +184,8 @@ namespace XBuggy
             }
             Window.Title = "Debugging  -   Punkte:  " + Convert.ToString(Punkte) + Spielzeit;
         
-            spriteBatch.Begin();
+            // Non-premultiplied blending, as XNA 3.1 drew sprites, so the alpha fades below show.
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
             Hgrund1.Draw(spriteBatch);
 
             XKreis1.Draw(spriteBatch);
@@ -201,7 +201,7 @@ namespace XBuggy
                 if (Alfa > 0)
                     Alfa--;
                 spriteBatch.DrawString(Schrift, "GAME OVER",
-                    new Vector2(220, 240), new Color(255, 0, 0, (byte)(Alfa /2)));
+                    new Vector2(220, 240), new Color(255, 0, 0, Alfa /2));
                 if(Alfa == 0)
                     spriteBatch.DrawString(Schrift, "Mausklick = Neues Spiel",
                     new Vector2(50, 240), Color.LimeGreen);
@@ -225,7 +225,7 @@ namespace XBuggy
             if (Fuss.Intersects(XKreis1.GetFigur()))
             {
                 if (!Gfuss.IsKilled)
-                Punkte += pDiff;
+                { Punkte += pDiff; Sound1.Play(); }
                 Gfuss.SetTexture(Content.Load<Texture2D>(Bname));
                 Gfuss.IsKilled = true; Gfuss.Update(false);
             }
