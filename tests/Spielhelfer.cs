@@ -24,6 +24,7 @@ public class Spielhelfer : GameComponent
     // MonoGame keeps to the thread of the first game, so every game of a test run runs on this one.
     static readonly BlockingCollection<Action> Spiele = new BlockingCollection<Action>();
     static Spielhelfer Letzter;
+    static readonly List<Game> Alle = new List<Game>();
 
     public Spielhelfer(Func<Game> Neu) : base(null)
     {
@@ -43,10 +44,10 @@ public class Spielhelfer : GameComponent
         Spiele.Add(() =>
         {
             // Run as Program runs it, but not disposed: with DesktopGL a second game in one process
-            // crashes once an earlier one was disposed.
+            // crashes once an earlier one was disposed or finalized.
             try
             {
-                Spiel = Neu();
+                Alle.Add(Spiel = Neu());
                 Spiel.Components.Add(this);
                 Bereit.Set();
                 Spiel.Run();
@@ -61,7 +62,8 @@ public class Spielhelfer : GameComponent
 
     public override void Update(GameTime gameTime)
     {
-        while (Schritte.TryDequeue(out Action Schritt)) Schritt();
+        // Only the steps queued before this frame: each step sees the frame after the one before.
+        for (int n = Schritte.Count; n > 0 && Schritte.TryDequeue(out Action Schritt); n--) Schritt();
     }
 
     /// <summary>Runs f on the game thread after the next Update and returns its result.</summary>
@@ -105,6 +107,18 @@ public class Spielhelfer : GameComponent
             if (f != null) return (T)f.GetValue(Objekt);
         }
         throw new MissingFieldException(Name);
+    }
+
+    /// <summary>Draws one frame as the game does and reads the picture back, row by row.</summary>
+    public Color[] Bild()
+    {
+        return Frage(() =>
+        {
+            Spiel.GetType().GetMethod("Draw", Versteckt).Invoke(Spiel, new object[] { new GameTime() });
+            var Bild = new Color[Spiel.GraphicsDevice.Viewport.Width * Spiel.GraphicsDevice.Viewport.Height];
+            Spiel.GraphicsDevice.GetBackBufferData(Bild);
+            return Bild;
+        });
     }
 
     /// <summary>Holds a key down (or lets it go) for the frames that follow.</summary>
