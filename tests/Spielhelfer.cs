@@ -20,6 +20,7 @@ public class Spielhelfer : GameComponent
     Exception Fehler;
     static IntPtr Stick;
     public Game Spiel;
+    public GameTime Zeit = new GameTime();
 
     // MonoGame keeps to the thread of the first game, so every game of a test run runs on this one.
     static readonly BlockingCollection<Action> Spiele = new BlockingCollection<Action>();
@@ -62,6 +63,7 @@ public class Spielhelfer : GameComponent
 
     public override void Update(GameTime gameTime)
     {
+        Zeit = gameTime;
         // Only the steps queued before this frame: each step sees the frame after the one before.
         for (int n = Schritte.Count; n > 0 && Schritte.TryDequeue(out Action Schritt); n--) Schritt();
     }
