@@ -25,12 +25,13 @@ public class Spielhelfer : GameComponent
     // MonoGame keeps to the thread of the first game, so every game of a test run runs on this one.
     static readonly BlockingCollection<Action> Spiele = new BlockingCollection<Action>();
     static Spielhelfer Letzter;
+    static Thread Spielfaden;
     static readonly List<Game> Alle = new List<Game>();
 
     public Spielhelfer(Func<Game> Neu) : base(null)
     {
         if (Letzter == null)
-            new Thread(() => { foreach (Action Lauf in Spiele.GetConsumingEnumerable()) Lauf(); }) { IsBackground = true }.Start();
+            (Spielfaden = new Thread(() => { foreach (Action Lauf in Spiele.GetConsumingEnumerable()) Lauf(); }) { IsBackground = true }).Start();
         else if (!Letzter.Beendet.IsSet)
         {
             Letzter.Tue(() => Letzter.Spiel.Exit());
@@ -71,6 +72,7 @@ public class Spielhelfer : GameComponent
     /// <summary>Runs f on the game thread after the next Update and returns its result.</summary>
     public T Frage<T>(Func<T> f)
     {
+        if (Thread.CurrentThread == Spielfaden) return f();
         T Wert = default;
         Exception Fang = null;
         var Fertig = new ManualResetEventSlim();
