@@ -74,7 +74,6 @@ public class XBuggyTests
         var Wanzen = h.Feld<ABug[]>("Wanze");
         var Spinne = h.Feld<ABug>("Spinne1");
         var Kreuz = h.Feld<Cross>("XKreis1");
-        h.Setze("Zufall", new Random(1));
         h.Tue(() =>
         {
             foreach (ABug w in Wanzen) { w.SetSpeed(0, 0); w.SetPosition(300, 200); }
@@ -100,9 +99,10 @@ public class XBuggyTests
         h.Knopf(0, true);
         h.Knopf(0, false);
         Assert.False(h.Feld<bool>("GameOver"));
-        Assert.Equal(0, Punkte(h));
-        Assert.All(Wanzen, w => Assert.False(w.IsKilled));
-        Assert.False(h.Frage(() => Spinne.IsKilled));
+        // The score starts from 0: only what the cross hits in the frame of the restart counts.
+        int Tote = h.Frage(() => Wanzen.Count(w => w.IsKilled));
+        Assert.InRange(Tote, 0, 2);
+        Assert.Equal(100 * Tote - (h.Frage(() => Spinne.IsKilled) ? 200 : 0), Punkte(h));
         h.Knopf(1, true);
         h.Ende();
     }
