@@ -125,13 +125,24 @@ public class Spielhelfer : GameComponent
         });
     }
 
-    /// <summary>Holds a key down (or lets it go) for the frames that follow.</summary>
-    public void Taste(Keys Taste, bool Gedrueckt)
+    static List<Keys> Tasten()
+    {
+        return (List<Keys>)typeof(Keyboard).GetField("_keys", Versteckt).GetValue(null);
+    }
+
+    /// <summary>Holds a key down for the frames that follow.</summary>
+    public void Taste(Keys Taste)
+    {
+        Tue(() => Tasten().Add(Taste));
+    }
+
+    /// <summary>Holds a key down for exactly the next frame.</summary>
+    public void Tippe(Keys Taste)
     {
         Tue(() =>
         {
-            var Tasten = (List<Keys>)typeof(Keyboard).GetField("_keys", Versteckt).GetValue(null);
-            if (Gedrueckt) Tasten.Add(Taste); else Tasten.Remove(Taste);
+            Tasten().Add(Taste);
+            Schritte.Enqueue(() => Tasten().Remove(Taste));
         });
     }
 

@@ -19,7 +19,7 @@ public class XCubeTests
         Assert.NotEqual(Color.Black, Mitte);
         // The corner colours blend across the faces: many shades, not one flat colour.
         Assert.True(Bild.Distinct().Count() > 100);
-        h.Taste(Keys.Escape, true);
+        h.Taste(Keys.Escape);
         h.Ende();
     }
 
@@ -32,12 +32,11 @@ public class XCubeTests
         Keys[] Tasten = { Keys.Left, Keys.Up, Keys.Right, Keys.Down, Keys.PageUp, Keys.PageDown, Keys.Delete, Keys.End };
         for (int n = 1; n <= 8; n++)
         {
-            h.Taste(Tasten[n - 1], true);
-            h.Taste(Tasten[n - 1], false);
+            h.Tippe(Tasten[n - 1]);
             Vorbild.Update(n);
             Assert.Equal(Sicht(Vorbild), h.Frage(() => Sicht(Kamera)));
         }
-        h.Taste(Keys.Escape, true);
+        h.Taste(Keys.Escape);
         h.Ende();
     }
 

@@ -20,7 +20,7 @@ public class XGameTests
         var Liste = new List<(Rectangle, Point, bool)>();
         for (int i = 0; i < Bilder; i++)
             Liste.Add(h.Frage(() => (Figur(Ball), Schritt(Ball), Ball is CBall Ich && Andere.Any(c => Ich.Collision(c)))));
-        h.Taste(Keys.Escape, true);
+        h.Taste(Keys.Escape);
         h.Ende();
         return Liste;
     }

@@ -27,7 +27,7 @@ public class XWorldTests
         // Black text in each of the three panels.
         foreach (Rectangle Tafel in new[] { new Rectangle(10, 10, 300, 120), new Rectangle(410, 10, 300, 50), new Rectangle(410, 80, 300, 50) })
             Assert.Contains(Enumerable.Range(Tafel.Y, Tafel.Height).SelectMany(y => Enumerable.Range(Tafel.X, Tafel.Width).Select(x => Bild[y * 800 + x])), c => c == Color.Black);
-        h.Taste(Keys.Escape, true);
+        h.Taste(Keys.Escape);
         h.Ende();
     }
 
@@ -40,8 +40,7 @@ public class XWorldTests
         Keys[] Tasten = { Keys.Delete, Keys.End, Keys.Up, Keys.Down, Keys.PageUp, Keys.PageDown, Keys.Left, Keys.Right };
         for (int n = 1; n <= 8; n++)
         {
-            h.Taste(Tasten[n - 1], true);
-            h.Taste(Tasten[n - 1], false);
+            h.Tippe(Tasten[n - 1]);
             Vorbild.Update(n);
             Assert.Equal(Vorbild.ViewMatrix, h.Frage(() => Kamera.ViewMatrix));
             Assert.Equal(Vorbild.GetPosition(), h.Frage(() => Kamera.GetPosition()));
@@ -51,7 +50,7 @@ public class XWorldTests
             h.Frage(() => Spielhelfer.Feld<string>(h.Feld<XControl>("PosInfo"), "InfoText")));
         Assert.Equal(Spielhelfer.Feld<string>(new XControl(Vorbild.ViewMatrix, "ViewMatrix", Vector2.Zero), "InfoText"),
             h.Frage(() => Spielhelfer.Feld<string>(h.Feld<XControl>("ViewInfo"), "InfoText")));
-        h.Taste(Keys.Escape, true);
+        h.Taste(Keys.Escape);
         h.Ende();
     }
 
@@ -130,7 +129,7 @@ public class XWorldTests
             Land.AddTexture(Karte);
             Assert.DoesNotContain(Karte, Spielhelfer.Feld<Texture2D[]>(Land, "Textur"));
         });
-        h.Taste(Keys.Escape, true);
+        h.Taste(Keys.Escape);
         h.Ende();
     }
 }
