@@ -1,46 +1,48 @@
 using System;
-using System.Globalization;
-using System.IO;
-using System.Reflection;
+using System.Diagnostics;
 using Xunit;
 
 public class KonsoleTests
 {
-    /// <summary>Runs the program's Main with typed lines; returns what it wrote and how it ended.</summary>
-    static (string Ausgabe, Exception Ende) Dialog(string Eingabe)
+    /// <summary>Runs the program with typed lines and German settings; returns what it wrote to
+    /// the screen and to the error stream.</summary>
+    static (string Ausgabe, string Fehler) Dialog(string Eingabe)
     {
-        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-        var Ausgabe = new StringWriter();
-        Console.SetIn(new StringReader(Eingabe));
-        Console.SetOut(Ausgabe);
-        Exception Ende = null;
-        try
+        var Start = new ProcessStartInfo("dotnet", "Konsole.dll")
         {
-            Type.GetType("Konsole.Program, Konsole").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, new object[] { new string[0] });
+            RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
+            WorkingDirectory = AppContext.BaseDirectory
+        };
+        Start.Environment["LC_ALL"] = "de_DE.UTF-8";
+        using (Process p = Process.Start(Start))
+        {
+            p.StandardInput.Write(Eingabe);
+            p.StandardInput.Close();
+            var Fehler = p.StandardError.ReadToEndAsync();
+            string Ausgabe = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return (Ausgabe, Fehler.Result);
         }
-        catch (TargetInvocationException e) { Ende = e.InnerException; }
-        return (Ausgabe.ToString(), Ende);
     }
 
     [Fact]
     public void Dialog_fragt_Name_Alter_Geld_Geschlecht_und_fasst_zusammen()
     {
-        var (Ausgabe, Ende) = Dialog("Anna\n30\n1500,5\nw\n");
+        var (Ausgabe, Fehler) = Dialog("Anna\n30\n1500,5\nw\n");
         Assert.Contains("Anna, wie alt sind Sie?", Ausgabe);
-        Assert.Contains("Anna, 30 Jahre, 1500,5 Euro, Frau" + Environment.NewLine, Ausgabe);
+        Assert.EndsWith("Anna, 30 Jahre, 1500,5 Euro, Frau\n", Ausgabe);
         // Only the wait for a key is left; it cannot read a key from redirected input.
-        Assert.IsType<InvalidOperationException>(Ende);
+        Assert.Contains("InvalidOperationException", Fehler);
     }
 
     [Fact]
     public void Falsche_Eingabe_beendet_ohne_Zusammenfassung()
     {
-        var (Ausgabe, Ende) = Dialog("Bernd\ndreißig\n");
-        Assert.IsType<FormatException>(Ende);
+        var (Ausgabe, Fehler) = Dialog("Bernd\ndreißig\n");
+        Assert.Contains("FormatException", Fehler);
         Assert.DoesNotContain("Jahre", Ausgabe);
-        (Ausgabe, Ende) = Dialog("Bernd\n40\n2000\nmw\n");
-        Assert.IsType<FormatException>(Ende);
+        (Ausgabe, Fehler) = Dialog("Bernd\n40\n2000\nmw\n");
+        Assert.Contains("FormatException", Fehler);
         Assert.DoesNotContain("Euro", Ausgabe);
     }
 
