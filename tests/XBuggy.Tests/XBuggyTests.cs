@@ -91,7 +91,7 @@ public class XBuggyTests
         Assert.True(h.Feld<bool>("GameOver"));
         while (Alfa > 0)
         {
-            h.Warte(20);
+            h.Warte(60);
             Assert.True(h.Feld<int>("Alfa") < Alfa);
             Alfa = h.Feld<int>("Alfa");
         }

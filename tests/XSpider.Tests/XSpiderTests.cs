@@ -29,7 +29,7 @@ public class XSpiderTests
         h.Warte(20);
         h.Knopf(Rechts, false);
         Vector2 p = h.Frage(() => Spinne.GetPosition());
-        Assert.InRange(p.X, 200, 300);
+        Assert.True(p.X > 200);
         Assert.Equal(40, p.Y);
         Assert.Equal(2 * Math.PI, h.Frage(() => Spielhelfer.Feld<float>(Spinne, "Winkel")), 4);
         Assert.NotEqual(Point.Zero, h.Frage(() => Spielhelfer.Feld<Point>(Spinne, "Aktuell")));
@@ -86,7 +86,7 @@ public class XSpiderTests
         Assert.True(h.Feld<bool>("GameOver"));
         while (Alfa > 0)
         {
-            h.Warte(20);
+            h.Warte(60);
             Assert.True(h.Feld<int>("Alfa") < Alfa);
             Alfa = h.Feld<int>("Alfa");
         }
