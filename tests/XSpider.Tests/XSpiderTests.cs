@@ -71,8 +71,8 @@ public class XSpiderTests
     {
         var h = new Spielhelfer(() => new Game1());
         h.Setze("Punkte", 300);
-        h.Tue(() => h.Spiel.GetType().GetField("XZeit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-            .SetValue(h.Spiel, (int)h.Zeit.TotalGameTime.TotalSeconds - 29));
+        // The round started 29 seconds ago.
+        h.Setze("XZeit", (int)h.Zeit.TotalGameTime.TotalSeconds - 29);
         h.Warte(5);
         Assert.False(h.Feld<bool>("GameOver"));
         h.Warte(150);
