@@ -62,9 +62,10 @@ namespace XCube
         }
         public void SetIndices()
         {
-            // Six faces, each two triangles of three indices.
-            Index = new int[] {0, 1, 2, 2, 3, 0, 6, 5, 4, 4, 7, 6, 3, 2, 6, 6, 7,       
-                3, 1, 0, 4, 4, 5, 1, 4, 0, 3, 3, 7, 4, 2, 1, 5, 5, 6, 2 };
+            // Six faces, each two triangles of three indices, clockwise seen from outside, so
+            // the default culling keeps the outer faces.
+            Index = new int[] {2, 1, 0, 0, 3, 2, 4, 5, 6, 6, 7, 4, 6, 2, 3, 3, 7,       
+                6, 4, 0, 1, 1, 5, 4, 3, 0, 4, 4, 7, 3, 5, 1, 2, 2, 6, 5 };
         }
         public void SetEffects()
         {

@@ -90,15 +90,16 @@ namespace XWorld
 
         public void SetIndices()
         {
-            // Two triangles per face, with the corner order of each face fixed by Eck.
+            // Two triangles per face, clockwise seen from outside, so the default culling keeps
+            // the outer faces.
             Index = new int[] 
             {
-                0, 1, 2, 2, 3, 0,    // vorne 
-                6, 5, 4, 4, 7, 6,    // hinten
-                3, 2, 6, 6, 7, 3,    // oben
-                1, 0, 4, 4, 5, 1,    // unten
-                4, 0, 3, 3, 7, 4,    // links
-                2, 1, 5, 5, 6, 2     // rechts
+                2, 1, 0, 0, 3, 2,    // vorne 
+                4, 5, 6, 6, 7, 4,    // hinten
+                6, 2, 3, 3, 7, 6,    // oben
+                4, 0, 1, 1, 5, 4,    // unten
+                3, 0, 4, 4, 7, 3,    // links
+                5, 1, 2, 2, 6, 5     // rechts
             };
         }
 

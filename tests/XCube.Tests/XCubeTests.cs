@@ -17,6 +17,8 @@ public class XCubeTests
         Color Mitte = Bild[240 * 800 + 400];
         Assert.NotEqual(Color.Chocolate, Mitte);
         Assert.NotEqual(Color.Black, Mitte);
+        // The near corner (1,1,1), green, lies on the line of sight: the outer faces are shown.
+        Assert.True(Mitte.G > 100 && Mitte.R < 40 && Mitte.B < 40, Mitte.ToString());
         // The corner colours blend across the faces: many shades, not one flat colour.
         Assert.True(Bild.Distinct().Count() > 100);
         h.Taste(Keys.Escape);
