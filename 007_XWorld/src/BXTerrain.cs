@@ -28,7 +28,7 @@ namespace XWorld
         {
             Grafik.SetVertexBuffer(VBuffer);
             Grafik.Indices = IBuffer;
-            Grafik.DrawPrimitives(PrimitiveType.TriangleList, 0, Index.Length / 3);
+            Grafik.DrawIndexedPrimitives(PrimitiveType.TriangleList, 0, 0, Index.Length / 3);
         }
 
         /// <summary>

@@ -24,6 +24,8 @@ namespace XWorld
         public Game1()
         {
             graphics = new GraphicsDeviceManager(this);
+            // BTerrain and BXTerrain keep 32-bit indices, which the Reach profile refuses.
+            graphics.GraphicsProfile = GraphicsProfile.HiDef;
             Content.RootDirectory = "Content";
         }
 

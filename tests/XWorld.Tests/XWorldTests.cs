@@ -132,4 +132,46 @@ public class XWorldTests
         h.Taste(Keys.Escape);
         h.Ende();
     }
+
+    [Fact]
+    public void BTerrain_und_BXTerrain_zeichnen_aus_ihren_Puffern_wie_ihre_Grundklassen()
+    {
+        var h = new Spielhelfer(() => new Game1());
+        h.Tue(() =>
+        {
+            GraphicsDevice g = h.Spiel.GraphicsDevice;
+            var Karte = new Texture2D(g, 3, 3);
+            Karte.SetData(Enumerable.Range(0, 9).Select(i => new Color(20 * i, 255, 255)).ToArray());
+            var Ziel = new RenderTarget2D(g, 32, 32, false, SurfaceFormat.Color, DepthFormat.Depth24);
+            System.Func<Plain, System.Action, Color[]> Zeichne = (p, Malen) =>
+            {
+                g.SetRenderTarget(Ziel);
+                g.Clear(Color.Blue);
+                g.RasterizerState = RasterizerState.CullNone;
+                g.DepthStencilState = DepthStencilState.Default;
+                p.Effekt.View = Matrix.CreateLookAt(new Vector3(1, 60, -1), new Vector3(1, 0, -1), Vector3.Forward);
+                p.Effekt.Projection = Matrix.CreateOrthographic(3, 3, 1, 100);
+                p.Effekt.CurrentTechnique.Passes[0].Apply();
+                Malen();
+                g.SetRenderTarget(null);
+                var Bild = new Color[32 * 32];
+                Ziel.GetData(Bild);
+                return Bild;
+            };
+            var b = new BTerrain(g);
+            b.SetAllData(Karte, Color.White, "Xoo");
+            b.SetVertices(Color.White, "Xoo");
+            b.SetIndices();
+            Color[] Vorbild = Zeichne(b, () => ((Plain)b).Draw());
+            Assert.Contains(Vorbild, c => c != Color.Blue);
+            Assert.Equal(Vorbild, Zeichne(b, () => b.Draw()));
+            var bx = new BXTerrain(g);
+            bx.SetAllData(Karte, Karte);
+            bx.SetVertices();
+            bx.SetIndices();
+            Assert.Equal(Zeichne(bx, () => ((Plain)bx).Draw()), Zeichne(bx, () => bx.Draw()));
+        });
+        h.Taste(Keys.Escape);
+        h.Ende();
+    }
 }
