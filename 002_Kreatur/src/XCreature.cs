@@ -28,7 +28,10 @@ namespace Kreatur {
 			Typenschild.Text = Typ;
 			// Text stays set even if the image fails to load.
 			try {
+				Image alt = Leinwand.Image;
 				Leinwand.Image = Image.FromFile(Bild);
+				// The replaced image is released, so its file is not kept locked.
+				if (alt != null) alt.Dispose();
 			} 
 			catch { /* Some error occurred */ }
 		}
@@ -36,6 +39,7 @@ namespace Kreatur {
 		public void Hide() {
 			Namenschild.Text = "";
 			Typenschild.Text = "";
+			if (Leinwand.Image != null) Leinwand.Image.Dispose();
 			Leinwand.Image = null;
 		}
 	}

@@ -16,16 +16,22 @@ namespace Kreatur {
 			Random zufall = new Random();
 			try {
 				int n;
+				Image alt;
 				for (int i = 1; i <= 20; i++) {
 					n = zufall.Next(3) + 1;
 					Bild = x + Convert.ToString(n) + ".jpg";
+					// Each replaced frame is released, so its file is not kept locked.
+					alt = Leinwand.Image;
 					Leinwand.Image = Image.FromFile(Bild);
+					if (alt != null) alt.Dispose();
 					// Repaint now, since Sleep otherwise blocks the UI thread.
 					Leinwand.Refresh();
 					Thread.Sleep(50);
 				}
 				Bild = x + "1.jpg";
+				alt = Leinwand.Image;
 				Leinwand.Image = Image.FromFile(Bild);
+				if (alt != null) alt.Dispose();
 			} 
 			catch { /* Some error occurred */ }
 		}
