@@ -74,11 +74,14 @@ namespace XSpider
        /// </summary>
        public void LoadTiles(string Name)
        {
-           System.IO.StreamReader XReader = new System.IO.StreamReader(Name);
-           // These counts replace the ones passed to the constructor, but Abmessung is not
+           // The reader is closed also when a line fails to parse.
+           using System.IO.StreamReader XReader = new System.IO.StreamReader(Name);
+           // These counts replace the ones passed to the constructor, so the tile size is
            // recomputed from them.
            Spalten = Convert.ToInt32(XReader.ReadLine());
            Zeilen = Convert.ToInt32(XReader.ReadLine());
+           Abmessung.X = Flaeche.Width / Spalten;
+           Abmessung.Y = Flaeche.Height / Zeilen;
            XReader.ReadLine();                                                  // Kachelfeld
            for (int y = 0; y < Zeilen; y++)
            {
