@@ -65,7 +65,7 @@ namespace XWorld
         {
             float xMax, zMax;
             XVertex = new VertexPositionNormalTexture[xDiff * zDiff];
-            xMax = (float)xDiff; zMax = (float)zDiff;
+            xMax = xDiff; zMax = zDiff;
 
             for (int x = 0; x < xDiff; x++)
             {
@@ -73,7 +73,7 @@ namespace XWorld
                 {
                     // Texture coordinates run from 0 up to (n-1)/n, so the last row and column
                     // stop just short of 1.
-                    Vector2 TexCoord = new Vector2((float)x/xMax, (float)z/zMax);
+                    Vector2 TexCoord = new Vector2(x/xMax, z/zMax);
                     XVertex[x + z * xDiff] = new VertexPositionNormalTexture(Positions[x, z],
                         Vector3.Zero, TexCoord);
                     

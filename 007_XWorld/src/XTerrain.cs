@@ -51,7 +51,7 @@ namespace XWorld
                 {
                     // Dividing by 25.5 tiles the texture once every 25.5 grid units, for example
                     // 10 times across a 255-wide map.
-                    Vector2 TexCoord = new Vector2((float)x / 25.50f, (float)z / 25.50f);
+                    Vector2 TexCoord = new Vector2(x / 25.50f, z / 25.50f);
                     XVertex[x + z * xDiff] = new VertexPositionNormalTexture(Positions[x, z],
                         Vector3.Zero, TexCoord);
 
