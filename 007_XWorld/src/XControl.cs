@@ -85,26 +85,25 @@ namespace XWorld
             if (Modus)
             {
                 
-                float[,] Test = new float[4, 4] {
+                float[,] Werte = new float[4, 4] {
                 {CurrentMatrix.M11,CurrentMatrix.M12,CurrentMatrix.M13,CurrentMatrix.M14},
                 {CurrentMatrix.M21,CurrentMatrix.M22,CurrentMatrix.M23,CurrentMatrix.M24},
                 {CurrentMatrix.M31,CurrentMatrix.M32,CurrentMatrix.M33,CurrentMatrix.M34},
                 {CurrentMatrix.M41,CurrentMatrix.M42,CurrentMatrix.M43,CurrentMatrix.M44}
             };
-                string[] TestS = new string[4];
                 for (int i=0; i<4; i++)
                 {
                     // Each value has three decimals and a two-space prefix, giving one matrix row
                     // per line.
-                    for (int j=0; j<4; j++) TestS[i] += "  " + Test[i,j].ToString("f3");
-                    InfoText += TestS[i] + "\n";
+                    for (int j=0; j<4; j++) InfoText += "  " + Werte[i,j].ToString("f3");
+                    InfoText += "\n";
                 }
             }
             else
             {
-                float[] Test = new float[3] { CurrentVector.X, CurrentVector.Y, CurrentVector.Z };
+                float[] Werte = new float[3] { CurrentVector.X, CurrentVector.Y, CurrentVector.Z };
 
-                for (int i=0; i<3; i++) InfoText += "  "+Test[i].ToString("f3");
+                for (int i=0; i<3; i++) InfoText += "  "+Werte[i].ToString("f3");
                 InfoText += "\n";
             }
         }
