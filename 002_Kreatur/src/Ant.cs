@@ -53,8 +53,8 @@ namespace Kreatur
         /// <returns>Typ der Kreatur als verbale Angabe f. Ameise</returns>
         public override string Typ()
         {
-            // Overrides the base type label; base Show presumably uses Typ, so an Ant shows this
-            // word in the type box.
+            // Overrides the base type label; Insect.Show writes Typ() into the type box, so an Ant
+            // shows this word there.
             return "Ameise";
         }
 

@@ -6,7 +6,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
-namespace XSpider                                   // Spider_04
+namespace XSpider
 {
     public class Game1 : Microsoft.Xna.Framework.Game
     {

@@ -37,9 +37,9 @@ namespace XWorld
         /// </summary>
         protected override void Initialize()
         {
-            // The third vector matches the landscape scale passed in Draw; its meaning lies inside
-            // Camera, which is not shown here.
-            Kamera = new Camera(new Vector3(0.00f, 0.00f, 0.00f), Vector3.Forward,
+            // The third vector is the camera's step per key press (Diff in Camera); it matches the
+            // landscape scale passed in Draw.
+            Kamera = new Camera(Vector3.Zero, Vector3.Forward,
                 new Vector3(10.00f, 5.00f, 10.00f));
 
             // The count of 4 must match the four shader parameter names in TexTips and the base
